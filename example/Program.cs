@@ -89,7 +89,10 @@ public class Game
     {
         var lines = new[] { $"[{Engine.level}] {Time.time:F1} s" + (Time.timeScale == 0 ? ", paused" : "") }.ToList();
         foreach (var panel in Find("Canvas").transform.children.Where(p => p.gameObject.activeInHierarchy))
-            lines.Add("  " + panel.gameObject.name + ": " + string.Join(", ", Shown(panel)));
+        {
+            var shown = string.Join(", ", Shown(panel));
+            lines.Add("  " + panel.gameObject.name + (shown == "" ? "" : ": " + shown));
+        }
         var bike = Find("Bike");
         if (bike == null) return string.Join("\n", lines);
         var cameras = new[] { "PoliceCamera", "BikeCamera", "MainCamera" }.Where(c => Find(c).activeInHierarchy);
