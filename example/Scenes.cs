@@ -145,8 +145,8 @@ public static class Scenes
     static GameObject Platform(string name)
     {
         var platform = Off(Make(name));
-        Box(Make("RightSide", platform, new Vector3(10.2f, -3, 0)), new Vector3(1, 4, 48.96f));
-        Box(Make("LeftSide", platform, new Vector3(-2.2f, -3, 0)), new Vector3(1, 4, 48.96f));
+        Box(Make("RightSide", platform, new Vector3(10.35f, -3, 0)), new Vector3(1, 4, 48.96f));
+        Box(Make("LeftSide", platform, new Vector3(-2.35f, -3, 0)), new Vector3(1, 4, 48.96f));
         Make("SpwanPoint1", platform, new Vector3(0.77f, 0, -12));
         Make("SpwanPoint2", platform, new Vector3(3.53f, 0, 6));
         Make("SpwanPoint3", platform, new Vector3(4.51f, 0, 18));
