@@ -339,8 +339,6 @@ namespace UnityEngine
             float length = magnitude;
             this = length > 0 ? this * (1 / length) : new Vector3();
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
