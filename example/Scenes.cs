@@ -122,10 +122,11 @@ public static class Scenes
         traffic.E2 = Platform("E2");
         traffic.E4 = Platform("E4");
         var pullOut = traffic.E4.AddComponent<MoveBusScript>();
-        pullOut.Bus = Off(Box(Make("Bus", traffic.E4, new Vector3(9.3f, -3.097f, 8), "Bus"), new Vector3(2, 3, 8)).gameObject);
-        pullOut.Truck = Off(Box(Make("Truck", traffic.E4, new Vector3(9.3f, -3.097f, 8), "Bus"), new Vector3(2, 3, 8)).gameObject);
-        pullOut.Bus1 = Off(Box(Make("Bus1", traffic.E4, new Vector3(-1, -3.097f, 8), "Bus"), new Vector3(2, 3, 8)).gameObject);
-        pullOut.Truck1 = Off(Box(Make("Truck1", traffic.E4, new Vector3(-1, -3.097f, 8), "Bus"), new Vector3(2, 3, 8)).gameObject);
+        GameObject Parked(string name, float x) => Off(Box(Make(name, traffic.E4, new Vector3(x, -3.097f, 8), "Bus"), new Vector3(2, 3, 8)).gameObject);
+        pullOut.Bus = Parked("Bus", 9.3f);
+        pullOut.Truck = Parked("Truck", 9.3f);
+        pullOut.Bus1 = Parked("Bus1", -1);
+        pullOut.Truck1 = Parked("Truck1", -1);
         pullOut.BusMovePoint = Make("BusMovePoint", traffic.E4, new Vector3(7.37f, -3.097f, 8));
         pullOut.BusMovePoint1 = Make("BusMovePoint1", traffic.E4, new Vector3(0.77f, -3.097f, 8));
         traffic.car1 = Vehicle<TranslateCar>("car1", "Car", 4);
