@@ -304,7 +304,9 @@ public class RideTests : GameTest
         var second = pool.GetObjectForType("Dollar", true);
         Assert.True(first.activeInHierarchy && second.activeInHierarchy && first != second && first.transform.parent == null);
         Assert.Null(pool.GetObjectForType("Dollar", true));
-        Assert.Equal("Dollar(Clone)", pool.GetObjectForType("Dollar", false).name);
+        var extra = pool.GetObjectForType("Dollar", false);
+        pool.PoolObject(extra);
+        Assert.Same(extra, pool.GetObjectForType("Dollar", true));
         Assert.Null(pool.GetObjectForType("Tractor", false));
         Assert.Equal(3, pool.pooledObjects[1].Count);
         pool.PoolObject(first);

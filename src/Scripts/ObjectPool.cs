@@ -61,7 +61,9 @@ public class ObjectPool : MonoBehaviour {
 					
 					return pooledObject;
 				}else if(!onlyPooled) {
-					return Instantiate(objectPrefabs[i]) as GameObject;	
+					GameObject newObj = Instantiate(objectPrefabs[i]) as GameObject;
+					newObj.name = prefab.name;
+					return newObj;
 				}
 				break;
 			}//if
