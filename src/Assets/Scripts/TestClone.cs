@@ -85,16 +85,16 @@ public class TestClone : MonoBehaviour {
 				temp.SetActive(true);
 			}
 			
-			Vector3 eulerAngles = new Vector3();
+			Vector3 position = new Vector3();
 			if(platforms.Count>0)
 			{
 				
-				eulerAngles = platforms[platforms.Count-1].transform.position;
-				eulerAngles.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
-				eulerAngles.z += temp.transform.localScale.z * 24.48f;
+				position = platforms[platforms.Count-1].transform.position;
+				position.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
+				position.z += temp.transform.localScale.z * 24.48f;
 
 			}
-			temp.transform.position = eulerAngles;
+			temp.transform.position = position;
 			platforms.Add(temp);
 			
 		}
@@ -112,15 +112,15 @@ public class TestClone : MonoBehaviour {
 			tempE4 = (GameObject)Instantiate(Env[2]);
 			tempE4.SetActive(true);
 			
-			Vector3 eulerAngles = new Vector3();
+			Vector3 position = new Vector3();
 			if(platforms.Count>0)
 			{
 				
-				eulerAngles = platforms[platforms.Count-1].transform.position;
-				eulerAngles.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
-				eulerAngles.z += temp.transform.localScale.z * 24.48f;
+				position = platforms[platforms.Count-1].transform.position;
+				position.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
+				position.z += temp.transform.localScale.z * 24.48f;
 			}
-			tempE4.transform.position = eulerAngles;
+			tempE4.transform.position = position;
 			platforms.Add(tempE4);
 			timerMax = Random.Range(25,35);
 			timer =0;
@@ -140,15 +140,15 @@ public class TestClone : MonoBehaviour {
 			{
 				platforms.Remove(toRecycle);
 
-				Vector3 eulerAngles = new Vector3();
+				Vector3 position = new Vector3();
 				if(platforms.Count>0)
 				{
 					
-					eulerAngles = platforms[platforms.Count-1].transform.position;
-					eulerAngles.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
-					eulerAngles.z += toRecycle.transform.localScale.z * 24.48f;
+					position = platforms[platforms.Count-1].transform.position;
+					position.z += platforms[platforms.Count-1].transform.localScale.z * 24.48f;
+					position.z += toRecycle.transform.localScale.z * 24.48f;
 				}
-				toRecycle.transform.position = eulerAngles;
+				toRecycle.transform.position = position;
 				platforms.Add(toRecycle);
 			}
 			
