@@ -20,7 +20,7 @@ public class Camera1Script : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		float z_distance_between_cars_per_frame = 5f * Time.deltaTime;
+		float step = 5f * Time.deltaTime;
 		dist = Vector3.Distance(bike.transform.position, PolicecameraRef.transform.position);
 
 		if (dist<6f)
@@ -41,7 +41,7 @@ public class Camera1Script : MonoBehaviour {
 			StartCoroutine(pleaseWait());
 			if (check_camera && check_trans_police_cam)
 			{
-				PolicecameraRef.transform.position = Vector3.MoveTowards(PolicecameraRef.transform.position, MaincameraRef.transform.position, z_distance_between_cars_per_frame);
+				PolicecameraRef.transform.position = Vector3.MoveTowards(PolicecameraRef.transform.position, MaincameraRef.transform.position, step);
 			}
 		}
 	}
