@@ -28,7 +28,7 @@ public class BrakeAcclScript : MonoBehaviour {
 		EasyButton.On_ButtonPress += On_ButtonPressAccl;
 		EasyButton.On_ButtonDown += On_ButtonDownWheelieUp;
 		EasyButton.On_ButtonPress += On_ButtonPressWheelie;
-		EasyButton.On_ButtonUp += On_ButtonDownWheelieDown;
+		EasyButton.On_ButtonUp += On_ButtonUpWheelieDown;
 	}
 
 	void OnDisable()
@@ -39,7 +39,7 @@ public class BrakeAcclScript : MonoBehaviour {
 		EasyButton.On_ButtonPress -= On_ButtonPressAccl;
 		EasyButton.On_ButtonDown -= On_ButtonDownWheelieUp;
 		EasyButton.On_ButtonPress -= On_ButtonPressWheelie;
-		EasyButton.On_ButtonUp -= On_ButtonDownWheelieDown;
+		EasyButton.On_ButtonUp -= On_ButtonUpWheelieDown;
 	}
 
 	void OnDestroy()
@@ -50,7 +50,7 @@ public class BrakeAcclScript : MonoBehaviour {
 		EasyButton.On_ButtonPress -= On_ButtonPressAccl;
 		EasyButton.On_ButtonDown -= On_ButtonDownWheelieUp;
 		EasyButton.On_ButtonPress -= On_ButtonPressWheelie;
-		EasyButton.On_ButtonUp -= On_ButtonDownWheelieDown;
+		EasyButton.On_ButtonUp -= On_ButtonUpWheelieDown;
 	}
 
 	void On_ButtonPress(string buttonName) 
@@ -110,7 +110,7 @@ public class BrakeAcclScript : MonoBehaviour {
 				Translate.speed += 0.1f;
 		}
 	}
-	void On_ButtonDownWheelieDown(string buttonName) 
+	void On_ButtonUpWheelieDown(string buttonName) 
 	{
 		if (buttonName == "Wheelie" && collision.checkAnimation && CountDown.check_count_over && Camera1Script.now_move_RL)
 		{
