@@ -44,22 +44,19 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (car1, new Vector3 (0.77f, -3.09f, (bikeZ + dist + 40)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
 				{
 					temp = Instantiate (car2, new Vector3 (0.77f, -3.09f, (bikeZ + dist + 40)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
 				{
 					temp = Instantiate (Truck, new Vector3 (0.77f, -3.09f, (bikeZ + dist + 40)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 			}
@@ -69,8 +66,7 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (car3, new Vector3 (7.37f, -3.09f, (bikeZ + dist + 50)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
@@ -81,8 +77,7 @@ public class DestroyCar : MonoBehaviour {
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
 				{
 					temp = Instantiate (car1, new Vector3 (7.37f, -3.09f, (bikeZ + dist + 50)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 
@@ -93,22 +88,19 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (car2, new Vector3 (3.53f, -3.09f, (bikeZ + dist + 60)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
 				{
 					temp = Instantiate (Bus, new Vector3 (3.53f, -3.09f, (bikeZ + dist + 60)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
 				{
 					temp = Instantiate (car1, new Vector3 (3.53f, -3.09f, (bikeZ + dist + 60)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				
@@ -119,8 +111,7 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (car2, new Vector3 (0.77f, -3.09f , (bikeZ + dist + 73)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
@@ -131,8 +122,7 @@ public class DestroyCar : MonoBehaviour {
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
 				{
 					temp = Instantiate (car3, new Vector3 (0.77f, -3.09f, (bikeZ + dist + 73)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				
@@ -143,15 +133,13 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (Bus, new Vector3 (7.37f, -3.09f, (bikeZ + dist + 80)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
 				{
 					temp = Instantiate (car1, new Vector3 (7.37f, -3.09f, (bikeZ + dist + 80)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
@@ -167,15 +155,13 @@ public class DestroyCar : MonoBehaviour {
 				if (randomHurdle == 1 || randomHurdle == 2)
 				{
 					temp = Instantiate (Truck, new Vector3 (4.51f, -3.09f , (bikeZ + dist + 90)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 3 || randomHurdle == 4 ) 
 				{
 					temp = Instantiate (car1, new Vector3 (4.51f, -3.09f, (bikeZ + dist + 90)), Quaternion.identity) as GameObject ;
-					Vector3 vector = new Vector3(0, 180, 0);
-					temp.transform.Rotate(vector);
+					temp.transform.Rotate(new Vector3(0, 180, 0));
 					temp.SetActive(true);
 				}
 				else if (randomHurdle == 5 || randomHurdle == 6 ) 
