@@ -60,7 +60,7 @@ public class DollarPickUp : MonoBehaviour {
 				Dollars[i].SetActive (true);
 			}
 		}
-		DollarText.text = "$" + " : " + DollarCount.ToString();
+		DollarText.text = "$ : " + DollarCount.ToString();
 	}
 	void OnTriggerEnter(Collider other) {
 		if(other.gameObject.tag == "Dollar") {

@@ -49,7 +49,7 @@ public class ObjectPool : MonoBehaviour {
 			GameObject prefab = objectPrefabs[i];
 			
 
-			if((prefab).name == objectType) {
+			if(prefab.name == objectType) {
 				if(pooledObjects[i].Count > 0) {
 					
 					GameObject pooledObject = pooledObjects[i][0];
@@ -75,7 +75,7 @@ public class ObjectPool : MonoBehaviour {
 	public void PoolObject (GameObject obj)
 	{
 		for(int i = 0; i < objectPrefabs.Length; i++) {
-			if(objectPrefabs[i].name == (obj).name) {
+			if(objectPrefabs[i].name == obj.name) {
 				obj.SetActiveRecursively(false);
 				obj.transform.parent = containerObject.transform;
 				pooledObjects[i].Add(obj);

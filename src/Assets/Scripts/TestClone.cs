@@ -131,7 +131,7 @@ public class TestClone : MonoBehaviour {
 		if(platforms[0].transform.position.z + DistanceToRecycle < bikeZ)
 		{
 			GameObject toRecycle = platforms[0];
-			if(toRecycle.name==("E4(Clone)"))
+			if(toRecycle.name=="E4(Clone)")
 			{
 				platforms.Remove(toRecycle);
 				Destroy(toRecycle);

@@ -88,7 +88,7 @@ public class TimerClone : MonoBehaviour {
 		if(platforms[0].transform.position.z + DistanceToRecycle < MoverRef.transform.position.z)
 		{
 			GameObject toRecycle = platforms[0];
-			if(toRecycle.name==("E4(Clone)"))
+			if(toRecycle.name=="E4(Clone)")
 			{
 				platforms.Remove(toRecycle);
 				Destroy(toRecycle);
